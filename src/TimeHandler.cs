@@ -20,6 +20,7 @@ public class TimeHandler : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
+		totalTime1 = Constants.Timer;
 	}
 	
 	// Update is called once per frame
