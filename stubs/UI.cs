@@ -1,5 +1,5 @@
 // Stand-in for Unity's UI (UnityEngine.UI): a Button holds the click wiring that its scene gives it,
-// a Text holds its text.
+// a Text is the label that a script may hold.
 using System;
 
 namespace UnityEngine.UI
@@ -11,6 +11,5 @@ namespace UnityEngine.UI
 
 	public class Text : Behaviour
 	{
-		public string text;
 	}
 }
