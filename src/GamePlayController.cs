@@ -43,6 +43,8 @@ public class GamePlayController : MonoBehaviour
 		Time.timeScale = 1f;
 		Constants.isGameOver = false;
 		Constants.isLevelComplete = false;
+		Constants.levelComplete = false;
+		Constants.CivilianCar = 0;
 		Constants.FireLocationHit = false;
 		// Timing starts from Constants.Timer. For example, picking level 3 gives 120 - 3*2 = 114
 		// seconds.
@@ -151,8 +153,8 @@ public class GamePlayController : MonoBehaviour
 	{
 		if (Input.GetKeyDown (KeyCode.Escape)) {
 			// Escape pauses the same way the Pause button does, but without requesting the pause
-			// interstitial. It is ignored once levelComplete is set.
-			if(!Constants.levelComplete){
+			// interstitial. It is ignored once levelComplete or isGameOver is set.
+			if(!Constants.levelComplete && !Constants.isGameOver){
 				Time.timeScale = 0f;
 				NewJoyStick.SetActive (false);
 				CarOut.SetActive (false);

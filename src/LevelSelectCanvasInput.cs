@@ -218,9 +218,9 @@ public class LevelSelectCanvasInput : MonoBehaviour
 
 			Application.LoadLevel ("NewMainMenu");
 		} else if (levelButton.tag == "12") {
-			// Loading happens only when LevelNumber equals the stored last-unlocked level.
+			// Loading happens only for a chosen level up to the stored last-unlocked level.
 			// Otherwise the press does nothing.
-			if (Constants.LevelNumber == PlayerPrefs.GetInt (Constants.Player_Last_Unlock)) {
+			if (Constants.LevelNumber > 0 && Constants.LevelNumber <= PlayerPrefs.GetInt (Constants.Player_Last_Unlock)) {
 				Objective1.SetActive (false);
 				Objective2.SetActive (false);
 				Objective3.SetActive (false);

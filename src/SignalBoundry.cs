@@ -57,8 +57,8 @@ public class SignalBoundry : MonoBehaviour {
 
 		if(other.gameObject.tag == "Criminal" || other.gameObject.tag == "Car")
 		{
-			// This condition holds for every level number, so the block always runs.
-			if (Constants.LevelNumber != 1 || Constants.LevelNumber != 10)
+			// Level 10 shows the objective and destination only through the civilian-car count.
+			if (Constants.LevelNumber != 10)
 			{
 				objective.SetActive(true);
 				Debug.Log ("levelNumber_In_Gameplay" + Constants.LevelNumber);

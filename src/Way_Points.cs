@@ -65,8 +65,8 @@ public class Way_Points : MonoBehaviour {
 	void checkAndChangeNextNode ()
 	{
 		// A node counts as reached within 2 units; a speed step larger than that could skip past
-		// it.
-		if ((transform.position - path.nodes[currentNodeIndex].transform.position).magnitude < 2.0f) {
+		// it. The last node stays the target at the end of a path that is not circular.
+		if (currentNodeIndex < path.nodes.Length - 1 && (transform.position - path.nodes[currentNodeIndex].transform.position).magnitude < 2.0f) {
 			currentNodeIndex++;
 			objectToMoveTowards = path.nodes[currentNodeIndex];
 			

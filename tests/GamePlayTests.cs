@@ -60,7 +60,9 @@ public class GamePlayTests : GameTest
 		Assert.Equal (2, Application.loadedLevel);
 		Assert.Equal (1, Time.timeScale);
 		Assert.True (Active ("Level1") && !Active ("PauseLayer"));
-		Run ("touch Police_Audi_Car TargetCar", "click Next");
+		Run ("touch Police_Audi_Car TargetCar", "click Retry", "key escape");
+		Assert.True (Active ("PauseLayer"));
+		Run ("click Resume", "touch Police_Audi_Car TargetCar", "click Next");
 		Assert.Equal (1, Application.loadedLevel);
 		Run ("click 2", "click 12", "click Pause", "click Home");
 		Assert.Equal (0, Application.loadedLevel);
@@ -78,6 +80,8 @@ public class GamePlayTests : GameTest
 		Assert.False (Get<AudioSource> ("BgSound").isPlaying);
 		Assert.False (Active ("PoliceChaseSound") || Active ("TimeAndLife"));
 		Assert.Contains ("Ads: interstitial gameplay-end asked", Output.ToString ());
+		Run ("key escape");
+		Assert.False (Active ("PauseLayer"));
 	}
 
 	[Fact]
@@ -198,10 +202,12 @@ public class GamePlayTests : GameTest
 	public void OnLevelTenThreeCivilianCarsHitShowTheObjective ()
 	{
 		PlayLevel (10, 10);
-		Run ("touch Police_Audi_Car Car1", "touch Police_Audi_Car Car2");
-		Assert.False (Active ("Objective"));
+		Run ("touch Police_Audi_Car Robbery", "touch Police_Audi_Car Car1", "touch Police_Audi_Car Car2");
+		Assert.False (Active ("Objective") || Active ("DestinationMarker"));
 		Run ("touch Police_Audi_Car Car3");
 		Assert.True (Active ("Objective") && Active ("DestinationMarker"));
+		Run ("click Pause", "click Retry");
+		Assert.False (Active ("Objective"));
 	}
 
 	[Fact]
@@ -264,6 +270,20 @@ public class GamePlayTests : GameTest
 		Assert.Same (path.nodes [3], car.objectToMoveTowards);
 		Run ("wait 1");
 		Assert.True ((Position ("CivilianCar") - path.nodes [3].position).magnitude < (stopped - path.nodes [3].position).magnitude);
+	}
+
+	[Fact]
+	public void AtTheEndOfAnOpenPathTheCarKeepsTheLastNodeAsItsTarget ()
+	{
+		PlayLevel (1, 1);
+		Way_Points car = Get<Way_Points> ("CivilianCar");
+		PathWay path = Get<PathWay> ("TargetPath");
+		path.isCircular = false;
+		car.setNewPath (path);
+		car.setCustomStartNode (GameObject.Find ("Node7"));
+		Run ("move CivilianCar -21.2 0 121.2", "wait 1");
+		Assert.Equal (7, car.currentNodeIndex);
+		Assert.Same (path.nodes [7], car.objectToMoveTowards);
 	}
 
 	[Fact]

@@ -45,13 +45,13 @@ public class LevelSelectionTests : GameTest
 	}
 
 	[Fact]
-	public void NextStartsOnlyTheNewestUnlockedLevel ()
+	public void NextStartsAChosenUnlockedLevelOnly ()
 	{
 		PlayerPrefs.SetInt (Constants.Player_Last_Unlock, 2);
-		Run ("click Play", "click 1", "click 12");
+		Run ("click Play", "click 3", "click 12");
 		Assert.Equal (1, Application.loadedLevel);
-		Run ("click 2", "click 12");
+		Run ("click 1", "click 12");
 		Assert.Equal (2, Application.loadedLevel);
-		Assert.Equal (2, Constants.LevelNumber);
+		Assert.Equal (1, Constants.LevelNumber);
 	}
 }
