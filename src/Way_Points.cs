@@ -11,7 +11,7 @@ public class Way_Points : MonoBehaviour {
 	public float speed ;
 	public float turnSpeed;
 	public int currentNodeIndex = 0;
-	Transform currentNodeTrasform;
+	Transform currentNodeTransform;
 	public bool isCustomStart;
 	bool follow = true;
  	
@@ -25,7 +25,7 @@ public class Way_Points : MonoBehaviour {
 			setCustomStartNode(objectToMoveTowards.gameObject);
 		}
 		else
-			currentNodeTrasform = path.nodes[currentNodeIndex].transform;
+			currentNodeTransform = path.nodes[currentNodeIndex];
 	}
 	
 	// Update is called once per frame
@@ -40,10 +40,6 @@ public class Way_Points : MonoBehaviour {
 		{
 			gameObject.animation.Play("RunLoop");
 		}
-		if(gameObject.name.Equals("Deer new2"))
-		{
-			gameObject.animation.Play("RunLoop");
-		}
 		if(gameObject.name.Equals("Wolf"))
 		{
 			gameObject.animation.Play("Run");
@@ -51,12 +47,12 @@ public class Way_Points : MonoBehaviour {
 		
 		if (follow) {
 			// Clamped to 1 so a large frame time cannot overshoot the slerp or the step.
-			float Step = Mathf.Clamp01(turnSpeed * Time.deltaTime);
-			transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(objectToMoveTowards.position - transform.position), Step);
-			float Step1 = Mathf.Clamp01(speed * Time.deltaTime);
+			float turnStep = Mathf.Clamp01(turnSpeed * Time.deltaTime);
+			transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(objectToMoveTowards.position - transform.position), turnStep);
+			float moveStep = Mathf.Clamp01(speed * Time.deltaTime);
 			// Moves along its own facing, so the object curves toward the node rather than sliding
 			// straight to it.
-			transform.position += transform.forward * Step1;
+			transform.position += transform.forward * moveStep;
 			Debug.DrawLine(transform.position, objectToMoveTowards.position, Color.cyan);
 			checkAndChangeNextNode();
 		}
@@ -66,7 +62,7 @@ public class Way_Points : MonoBehaviour {
 	{
 		// A node counts as reached within 2 units; a speed step larger than that could skip past
 		// it. The last node stays the target at the end of a path that is not circular.
-		if (currentNodeIndex < path.nodes.Length - 1 && (transform.position - path.nodes[currentNodeIndex].transform.position).magnitude < 2.0f) {
+		if (currentNodeIndex < path.nodes.Length - 1 && (transform.position - path.nodes[currentNodeIndex].position).magnitude < 2.0f) {
 			currentNodeIndex++;
 			objectToMoveTowards = path.nodes[currentNodeIndex];
 			
@@ -78,7 +74,7 @@ public class Way_Points : MonoBehaviour {
 			if (path.nodes.Length -1 == currentNodeIndex) {
 				currentNodeIndex = 0;
 				objectToMoveTowards = path.nodes[currentNodeIndex];
-				currentNodeTrasform = path.nodes[currentNodeIndex].transform;
+				currentNodeTransform = path.nodes[currentNodeIndex];
 			}
 		}
 		
@@ -91,7 +87,7 @@ public class Way_Points : MonoBehaviour {
 		path = path_;
 		currentNodeIndex = 0;
 		objectToMoveTowards = path.nodes[currentNodeIndex];
-		currentNodeTrasform = path.nodes[currentNodeIndex].transform;
+		currentNodeTransform = path.nodes[currentNodeIndex];
 		// Following is switched off here; setCustomStartNode turns it back on.
 		follow = false;
 	}
@@ -107,7 +103,7 @@ public class Way_Points : MonoBehaviour {
 				Debug.Log("---->customNodeIndex:"+i);
 				currentNodeIndex = i;
 				objectToMoveTowards = path.nodes[i];
-				currentNodeTrasform = objectToMoveTowards.transform;
+				currentNodeTransform = objectToMoveTowards;
 				
 				break;
 			}
