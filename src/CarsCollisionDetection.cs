@@ -5,7 +5,7 @@ public class CarsCollisionDetection : MonoBehaviour
 {
 
     Component[] WheelScript;
-    private GameObject gameplay;
+    private GameObject hudCamera;
 
     // Use this for initialization
     void Start()
@@ -30,12 +30,12 @@ public class CarsCollisionDetection : MonoBehaviour
         {
             // This looks up the camera by exact name on every hit; the lookup gives null if it is
             // renamed.
-            gameplay = GameObject.Find("Hud Camera");
+            hudCamera = GameObject.Find("Hud Camera");
             Handheld.Vibrate();
 
 
             Debug.Log("buildingHit");
-            gameplay.GetComponent<HudCameraScript>().consumeLife();
+            hudCamera.GetComponent<HudCameraScript>().consumeLife();
             this.gameObject.GetComponent<Way_Points>().enabled = false;
             WheelScript = this.gameObject.GetComponentsInChildren<WheelsRpm>();
             foreach (Component x in WheelScript)

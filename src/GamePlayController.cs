@@ -24,9 +24,9 @@ public class GamePlayController : MonoBehaviour
 	public AudioSource gameoversound;
 	bool add_Check;
 
-	GameObject playerController;
+	GameObject rightJoystick;
 	GameObject fireButton;
-	GameObject playerController1;
+	GameObject rightJoystickBg;
 	bool pauseChk  = false;
 
 	// Use this for initialization
@@ -201,14 +201,14 @@ public class GamePlayController : MonoBehaviour
 			CarTitleControl.SetActive (false);
 			timeAndlife.SetActive (false);
 
-			playerController = GameObject.Find ("RightJoystick");
-			playerController1 = GameObject.Find ("RightJoystickBG");
+			rightJoystick = GameObject.Find ("RightJoystick");
+			rightJoystickBg = GameObject.Find ("RightJoystickBG");
 			fireButton = GameObject.Find ("FireButton");
-			if (playerController != null) {
-				playerController.SetActive (false);
+			if (rightJoystick != null) {
+				rightJoystick.SetActive (false);
 			}
-			if (playerController1 != null) {
-				playerController1.SetActive (false);
+			if (rightJoystickBg != null) {
+				rightJoystickBg.SetActive (false);
 			}
 			if (fireButton != null) {
 				fireButton.SetActive (false);
@@ -242,14 +242,14 @@ public class GamePlayController : MonoBehaviour
 			}
 
 			pause.SetActive (false);
-			playerController = GameObject.Find ("RightJoystick");
-			playerController1 = GameObject.Find ("RightJoystickBG");
+			rightJoystick = GameObject.Find ("RightJoystick");
+			rightJoystickBg = GameObject.Find ("RightJoystickBG");
 			fireButton = GameObject.Find ("FireButton");
-			if (playerController != null) {
-				playerController.SetActive (false);
+			if (rightJoystick != null) {
+				rightJoystick.SetActive (false);
 			}
-			if (playerController1 != null) {
-				playerController1.SetActive (false);
+			if (rightJoystickBg != null) {
+				rightJoystickBg.SetActive (false);
 			}
 			if (fireButton != null) {
 				fireButton.SetActive (false);
