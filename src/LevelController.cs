@@ -22,7 +22,7 @@ public class LevelController : MonoBehaviour
 		// overlay (child 0) on children 0 to 2 and makes them clickable with a BoxCollider.
 		for (int i = 0; i < Level.transform.GetChildCount (); i++) {
 			if (i < UnlockedLevel) {
-				Level.transform.GetChild (i).transform.GetChild (0).gameObject.SetActive (false);
+				Level.transform.GetChild (i).GetChild (0).gameObject.SetActive (false);
 				Level.transform.GetChild (i).gameObject.AddComponent<BoxCollider> ();
 			}
 		}

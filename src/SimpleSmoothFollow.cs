@@ -65,7 +65,6 @@ public class SimpleSmoothFollow : MonoBehaviour {
 		
 			// Always look at the target
 			transform.LookAt( target );
-		} else {
 		}
 	}
 }

@@ -26,7 +26,7 @@ public class TargetDetection : MonoBehaviour {
 
 	void OnTriggerEnter(Collider other)
 	{
-		if(other.collider.tag == "Target")
+		if(other.tag == "Target")
 		{
 			Constants.levelComplete = true;
 			BgSound.Stop();

@@ -30,7 +30,7 @@ public class TimeHandler : MonoBehaviour {
 		{
 			// totalTime1 sets the duration in seconds for a bar starting at 1; e.g. 60 drains 1/60
 			// per second.
-			totalTime -= (Time.deltaTime*1f /totalTime1) ;
+			totalTime -= Time.deltaTime / totalTime1;
 		}
 		
 		// Threshold rather than zero because the decrement can stop just above or overshoot below

@@ -18,7 +18,7 @@ public class WheelsRpm : MonoBehaviour {
 
 		if (wheel != null)  {
 
-			wheel.transform.Rotate (100, 0, 0); // Spins the selected wheel
+			wheel.Rotate (100, 0, 0); // Spins the selected wheel
 		}
 	
 	}

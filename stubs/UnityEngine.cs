@@ -111,7 +111,6 @@ namespace UnityEngine
 		public Transform transform { get { return gameObject.transform; } }
 		public string name { get { return gameObject.name; } }
 		public string tag { get { return gameObject.tag; } }
-		public Collider collider { get { return gameObject.collider; } }
 
 		public T[] GetComponentsInChildren<T> () where T : Component
 		{
