@@ -12,7 +12,7 @@ public class Constants : MonoBehaviour {
 	public static int currentUnlockedLevel = 1, CivilianCar;
 	public static float Timer = 500f;
 	public static string Player_Last_Unlock = "Player_Last_Unlock";
-	public static bool sound = true, heyzep = true, LeadboltInter = true;
+	public static bool sound = true, heyzap = true, LeadboltInter = true;
 	public static bool pausecontroller = false, levelComplete = false, Fire = false, isGameOver = false, isLevelComplete = false, FireLocationHit = false, PoliceCarHit = false;
 	public static bool JoyStickMovement = false;
 

@@ -90,7 +90,7 @@ public class GamePlayController : MonoBehaviour
 				btnClick.Play ();
 
 			}
-			Constants.heyzep = false;
+			Constants.heyzap = false;
 			Application.LoadLevel ("NewMainMenu");
 
 		} else if (button.tag == "Retry") {

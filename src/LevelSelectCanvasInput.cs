@@ -214,7 +214,7 @@ public class LevelSelectCanvasInput : MonoBehaviour
 
 			}
 
-			Constants.heyzep = false;
+			Constants.heyzap = false;
 
 			Application.LoadLevel ("NewMainMenu");
 		} else if (levelButton.tag == "12") {
